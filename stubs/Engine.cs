@@ -32,6 +32,9 @@ namespace UnityEngine
             now += deltaTime;
             Time.time = (float)now;
             Time.deltaTime = deltaTime;
+            // Every script that is on gets its Start before any of this frame's updates; one that
+            // comes on during the frame gets it just before its first update.
+            foreach (var b in Scripts()) Start(b);
             while (fixedTime + FixedStep <= now + 1e-6)
             {
                 fixedTime += FixedStep;
@@ -59,7 +62,6 @@ namespace UnityEngine
 
         private static void Run(string phase)
         {
-            foreach (var b in Scripts()) Start(b);
             foreach (var b in Scripts())
                 if (b.isActiveAndEnabled)
                 {
