@@ -539,9 +539,10 @@ public class cantaScript : MonoBehaviour
     }
     public void esyaBirakildi()
     {
-        // birakildi becomes true only over a valid drop target. Update acts only when it is true,
-        // so a release anywhere else leaves the equipment unchanged.
-        if (ekipmanYerlestirmeKontrol || ekipmanlarDegistiriliyor) //Eğer tıklandıysa ve ekipman degistirme/kuşatma kapasitesi mevcutsa true
+        // birakildi becomes true only when an item is dragged and released over a valid drop
+        // target. Update acts only when it is true, so any other release leaves the equipment
+        // unchanged.
+        if ((ekipmanYerlestirmeKontrol || ekipmanlarDegistiriliyor) && hareketEdecekImage.enabled) //Eğer tıklandıysa ve ekipman degistirme/kuşatma kapasitesi mevcutsa true
         {
             birakildi = true;
         }

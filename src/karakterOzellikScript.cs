@@ -209,7 +209,7 @@ public class karakterOzellikScript : MonoBehaviour
             if (deger[0] == '0' && deger.Length > 1)
             {
                 deger = deger.Substring(1);
-                gerekliPuan = int.Parse(deger);
+                int.TryParse(deger, out gerekliPuan);
                 gerekliInputTmp.text = deger;
             }
             else if (deger == "0") // eger "0"diye verilmisse 1 yap diyoruz
@@ -218,8 +218,8 @@ public class karakterOzellikScript : MonoBehaviour
                 gerekliPuan = int.Parse(deger);
                 gerekliInputTmp.text = deger;
             }
-            // int.Parse throws on text that is not a number or is too large for an int.
-            int girilenDeger = int.Parse(deger);
+            // Text that is not a number, or is too large for an int, reads as 0 and so becomes 1.
+            int.TryParse(deger, out int girilenDeger);
             if (girilenDeger > 0)  //bunlardan bagimsiz 0'dan buyukse devam
             {
                 gerekliPuan = girilenDeger;

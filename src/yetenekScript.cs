@@ -211,12 +211,12 @@ public class yetenekScript : MonoBehaviour
         player.GetComponent<hareket>().sesScriptObjesi.tiklamaSes.Play();
         int y1, y2, y3, y4, y5, y;
         // Level 1 is the base level, so each skill refunds its level minus one. For levels
-        // 3,1,1,2,1 that is 2+0+0+1+0 = 3 points.
-        y1 = PlayerPrefs.GetInt("yetenek1Seviye") - 1;
-        y2 = PlayerPrefs.GetInt("yetenek2Seviye") - 1;
-        y3 = PlayerPrefs.GetInt("yetenek3Seviye") - 1;
-        y4 = PlayerPrefs.GetInt("yetenek4Seviye") - 1;
-        y5 = PlayerPrefs.GetInt("yetenek5Seviye") - 1;
+        // 3,1,1,2,1 that is 2+0+0+1+0 = 3 points. A level never saved counts as 1.
+        y1 = PlayerPrefs.GetInt("yetenek1Seviye", 1) - 1;
+        y2 = PlayerPrefs.GetInt("yetenek2Seviye", 1) - 1;
+        y3 = PlayerPrefs.GetInt("yetenek3Seviye", 1) - 1;
+        y4 = PlayerPrefs.GetInt("yetenek4Seviye", 1) - 1;
+        y5 = PlayerPrefs.GetInt("yetenek5Seviye", 1) - 1;
         y = y1 + y2 + y3 + y4 + y5;
         PlayerPrefs.SetInt("yetenek1Seviye", 1);
         PlayerPrefs.SetInt("yetenek2Seviye", 1);

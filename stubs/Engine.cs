@@ -301,7 +301,7 @@ namespace UnityEngine
         }
         private static void Save() => File.WriteAllText(path, JsonSerializer.Serialize(Values, format));
 
-        public static int GetInt(string key) => Values.TryGetValue(key, out var v) && v is int i ? i : 0;
+        public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
         public static string GetString(string key) => Values.TryGetValue(key, out var v) && v is string s ? s : "";
         public static void SetInt(string key, int value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value);

@@ -122,5 +122,12 @@ public class PanelTests
         Assert.Equal(3, Saved("yetenekGelistirmePuani"));
         for (int i = 1; i <= 5; i++) Assert.Equal(1, Saved("yetenek" + i + "Seviye"));
         Assert.Equal("Seviye 1/9", Text("yetenek1Seviye"));
+
+        // A save whose skill levels were never written refunds nothing.
+        PlayerPrefs.DeleteAll();
+        PlayerPrefs.SetString("oyunBasladi", "true");
+        PlayerPrefs.SetInt("yetenekGelistirmePuani", 2);
+        game.Do("Player yetenekSifirla");
+        Assert.Equal((2, 1), (Saved("yetenekGelistirmePuani"), Saved("yetenek3Seviye")));
     }
 }
