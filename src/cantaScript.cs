@@ -351,7 +351,7 @@ public class cantaScript : MonoBehaviour
             if (i < mevcutEsyalarResim.Count)
             {
                 slotlar[i].sprite = mevcutEsyalarResim[i];
-                slotlar[i].color = new Color32(255,255,255,255);
+                slotlar[i].color = beyaz;
             }
             else
             {
@@ -449,7 +449,7 @@ public class cantaScript : MonoBehaviour
         {
             // The drag image is shown only when a tooltip is open, that is, when the pointer is
             // over a real item.
-            hareketEdecekImage.GetComponent<Image>().enabled = true; //Imagei etkinleştiriliyor
+            hareketEdecekImage.enabled = true; //Imagei etkinleştiriliyor
         }
     }
     public void ciftTiklamaEkipmanAtama(int index)
@@ -547,7 +547,7 @@ public class cantaScript : MonoBehaviour
             birakildi = true;
         }
         tiklaniyor = false; // Eşya bırakıldı
-        hareketEdecekImage.GetComponent<Image>().enabled = false; //Sürükleme imageı kapatılıyor.
+        hareketEdecekImage.enabled = false; //Sürükleme imageı kapatılıyor.
     }
     public void kullanilacakEkipmanUzerindenGitme()
     {
@@ -719,15 +719,11 @@ public class cantaScript : MonoBehaviour
         }
         
     }
-    /// <summary>
-    /// Despite the parameter names, the first argument picks the table (0 or other) and the second
-    /// picks the tier.
-    /// </summary>
-    int ekipmanDefansDondur(int ekipmanIndex, int ekipmanTurIndex)
+    int ekipmanDefansDondur(int ekipmanTurIndex, int ekipmanIndex)
     {
-        if(ekipmanIndex == 0)
+        if(ekipmanTurIndex == 0)
         {
-            switch (ekipmanTurIndex)
+            switch (ekipmanIndex)
             {
                 case 0:
                     return 12;
@@ -747,7 +743,7 @@ public class cantaScript : MonoBehaviour
         }
         else
         {
-            switch (ekipmanTurIndex)
+            switch (ekipmanIndex)
             {
                 case 0:
                     return 15;
@@ -767,11 +763,11 @@ public class cantaScript : MonoBehaviour
         }
         
     }
-    int ekipmanCanDondur(int ekipmanIndex, int ekipmanTurIndex)
+    int ekipmanCanDondur(int ekipmanTurIndex, int ekipmanIndex)
     {
-        if(ekipmanIndex == 0)
+        if(ekipmanTurIndex == 0)
         {
-            switch (ekipmanTurIndex)
+            switch (ekipmanIndex)
             {
                 case 0:
                     return 30;
@@ -791,7 +787,7 @@ public class cantaScript : MonoBehaviour
         }
         else
         {
-            switch (ekipmanTurIndex)
+            switch (ekipmanIndex)
             {
                 case 0:
                     return 50;
