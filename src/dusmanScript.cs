@@ -66,17 +66,17 @@ public class dusmanScript : MonoBehaviour
         dusmanlar = new List<List<int>> { dusman1, dusman2, dusman3 }; // 3 tane dusmanın degerlerini bir liste olarak yapıyoruz
 
         //normal kisimi panele atiyor
-        bilgilendirmeKisim.GetComponent<dusmanScript>().normalKisim = GetComponent<dusmanScript>().normalKisim;
+        bilgilendirmeKisim.GetComponent<dusmanScript>().normalKisim = normalKisim;
         //karaktreOzellikleri panele atiyor
-        bilgilendirmeKisim.GetComponent<dusmanScript>().karakterOzellikler = GetComponent<dusmanScript>().karakterOzellikler;
+        bilgilendirmeKisim.GetComponent<dusmanScript>().karakterOzellikler = karakterOzellikler;
         //bilgilendirmeKisim'ın kendisini panele atıyor
-        bilgilendirmeKisim.GetComponent<dusmanScript>().bilgilendirmeKisim = GetComponent<dusmanScript>().bilgilendirmeKisim;
+        bilgilendirmeKisim.GetComponent<dusmanScript>().bilgilendirmeKisim = bilgilendirmeKisim;
         //playeri panele atiyor
-        bilgilendirmeKisim.GetComponent<dusmanScript>().player = GetComponent<dusmanScript>().player;
+        bilgilendirmeKisim.GetComponent<dusmanScript>().player = player;
         //dusmanSayisi panele atiyor
-        bilgilendirmeKisim.GetComponent<dusmanScript>().dusmanSayisi = GetComponent<dusmanScript>().dusmanSayisi;
+        bilgilendirmeKisim.GetComponent<dusmanScript>().dusmanSayisi = dusmanSayisi;
         //canvasi panele atiyor
-        bilgilendirmeKisim.GetComponent<dusmanScript>().canvas = GetComponent<dusmanScript>().canvas;
+        bilgilendirmeKisim.GetComponent<dusmanScript>().canvas = canvas;
 
 
         //paneli hepsini kapatip sonra acıyor cunku daha onceden atandiysa(savastan gelindiyse) tekrar acmamasi icin
@@ -178,19 +178,17 @@ public class dusmanScript : MonoBehaviour
         {
             // Prefab, position and stats are matched by index i. Each spawned enemy is tracked so
             // it can be destroyed after a loss.
-            GameObject gamObje = Instantiate(dusmanlarPrefab[i]);
-            gamObje.transform.position = dusmanlarPos[i];
-            gamObje.transform.rotation = Quaternion.Euler(dusmanRot);
-            gamObje.GetComponent<savasScript>().saldiri = dusmanlar[i][0];
-            gamObje.GetComponent<savasScript>().defans = dusmanlar[i][1];
-            gamObje.GetComponent<savasScript>().can = dusmanlar[i][2];
-            gamObje.GetComponent<savasScript>().hedef = playerSavasKisim;
-            gamObje.GetComponent<savasScript>().hedefUstObje = this.gameObject;
-            gamObje.GetComponent<savasScript>().baslangicNoktasi = dusmanlarPos[i];
-            gamObje.GetComponent<savasScript>().baslangicRot = dusmanRot;
-
-            gamObje.GetComponent<savasScript>().hedefUstObje = this.gameObject;
-            uretilenObjeler.Add(gamObje);
+            GameObject uretilenObje = Instantiate(dusmanlarPrefab[i]);
+            uretilenObje.transform.position = dusmanlarPos[i];
+            uretilenObje.transform.rotation = Quaternion.Euler(dusmanRot);
+            uretilenObje.GetComponent<savasScript>().saldiri = dusmanlar[i][0];
+            uretilenObje.GetComponent<savasScript>().defans = dusmanlar[i][1];
+            uretilenObje.GetComponent<savasScript>().can = dusmanlar[i][2];
+            uretilenObje.GetComponent<savasScript>().hedef = playerSavasKisim;
+            uretilenObje.GetComponent<savasScript>().hedefUstObje = this.gameObject;
+            uretilenObje.GetComponent<savasScript>().baslangicNoktasi = dusmanlarPos[i];
+            uretilenObje.GetComponent<savasScript>().baslangicRot = dusmanRot;
+            uretilenObjeler.Add(uretilenObje);
         }
     }
     /// <summary>
