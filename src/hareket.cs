@@ -97,12 +97,12 @@ public class hareket : MonoBehaviour
         defans = PlayerPrefs.GetInt("dogalDefans") + PlayerPrefs.GetInt("ekipmanDefans");
         can = PlayerPrefs.GetInt("dogalCan") + PlayerPrefs.GetInt("ekipmanCan");
         tecrube = PlayerPrefs.GetInt("kazanilanTecrube");
-        tecrubetmp.text = (tecrube).ToString() + "/" + 1000.ToString();
+        tecrubetmp.text = tecrube.ToString() + "/" + 1000.ToString();
         // A level is 1000 experience, so 250 experience fills the bar to 0.25. The text and bar
         // use the value read before the level-up loop below.
-        tecrubeImg.fillAmount = ((float)tecrube/(float)1000);
+        tecrubeImg.fillAmount = (float)tecrube / 1000;
 
-        karakterSeviyetmp.text = (karakterSeviye).ToString();
+        karakterSeviyetmp.text = karakterSeviye.ToString();
 
         // Both can and baslangicCan are rewritten every frame from the saved base plus equipment
         // values.
@@ -111,8 +111,8 @@ public class hareket : MonoBehaviour
         playerSavasKisim.GetComponent<savasScript>().can = can;
         playerSavasKisim.GetComponent<savasScript>().baslangicCan = can;
 
-        int oP = PlayerPrefs.GetInt("ozellikGelistirmePuani");
-        int yP = PlayerPrefs.GetInt("yetenekGelistirmePuani");
+        int ozellikGelistirmePuani = PlayerPrefs.GetInt("ozellikGelistirmePuani");
+        int yetenekGelistirmePuani = PlayerPrefs.GetInt("yetenekGelistirmePuani");
         // Each 1000 experience becomes one level, 5 stat points and 1 skill point. For example,
         // 2300 experience gives 2 levels, +10 stat points, +2 skill points and leaves 300.
         while(true) 
@@ -122,8 +122,8 @@ public class hareket : MonoBehaviour
             {
                 tecrube -= 1000;
 
-                oP += 5;
-                yP += 1;
+                ozellikGelistirmePuani += 5;
+                yetenekGelistirmePuani += 1;
                 karakterSeviye += 1;
 
             }
@@ -135,8 +135,8 @@ public class hareket : MonoBehaviour
         // more to convert.
         PlayerPrefs.SetInt("kazanilanTecrube", tecrube);
         PlayerPrefs.SetInt("karakterSeviye", karakterSeviye);
-        PlayerPrefs.SetInt("yetenekGelistirmePuani", yP);
-        PlayerPrefs.SetInt("ozellikGelistirmePuani", oP);
+        PlayerPrefs.SetInt("yetenekGelistirmePuani", yetenekGelistirmePuani);
+        PlayerPrefs.SetInt("ozellikGelistirmePuani", ozellikGelistirmePuani);
         
         //degerlerin oldugu texttmp
         ozelliktmp.text = "<sprite index=2><color=red>" + saldiri.ToString() + "</color>\n<sprite index=0><color=orange>"
@@ -255,10 +255,9 @@ public class hareket : MonoBehaviour
         PlayerPrefs.SetInt("yetenekGelistirmePuani", 0);
 
 
-        int i;
         // The skill component reads yetenekIndex and yetenekSeviye, so both must be set before
         // each yetenekSeviyeBelirle call.
-        for(i = 1; i<=5; i++)//5 tane yetenek
+        for(int i = 1; i<=5; i++)//5 tane yetenek
         {
             GetComponent<yetenekScript>().yetenekIndex = i;
             GetComponent<yetenekScript>().yetenekSeviye = 1;

@@ -25,8 +25,7 @@ public class kameraScript : MonoBehaviour
     {
         if (Input.GetMouseButton(1))//sağ tık basılıysa kamera hareket eder
         {
-            float x;
-            x = Input.GetAxis("Mouse X");//mouse hareketi
+            float x = Input.GetAxis("Mouse X");//mouse hareketi
             // Only yaw changes with the mouse. Pitch and roll keep their scene values.
             transform.rotation = Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y + x, transform.eulerAngles.z);
             hareketEtti();//kamera pozisyonunu guncelliyor
