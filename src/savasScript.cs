@@ -194,7 +194,7 @@ public class savasScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Appears to be called from an animation event at the end of the dead animation. The player
+    /// Called from an animation event at the end of the dead animation. The player
     /// waits 1 s before the lose screen, and an enemy object is destroyed after 0.5 s;
     /// uretilenObjeler entries then read as null through Unity's null check, which the turn loops
     /// use to skip dead enemies.
@@ -311,8 +311,8 @@ public class savasScript : MonoBehaviour
                 transform.position = gidilecekPos;  //bulunduğumuz pozisyonu gideceğimiz pozisyona eşitle
                 savasDurum = false;  //savaş düşmanını false yap
                 anim.SetBool("walk", false);  //walk animasyonunu false yaparak karakteri sabitleriz
-                // The attack itself starts from the skill trigger. Damage and the return walk are
-                // assumed to come from animation events, saldiriYap and saldiriBitir.
+                // The attack itself starts from the skill trigger. Damage and the return walk come
+                // from its animation events, saldiriYap and saldiriBitir.
                 saldiriBelirle();  //saldiriBelirle methodunu çağır
             }
             else //değilse
@@ -527,16 +527,16 @@ public class savasScript : MonoBehaviour
         {
             katlayici = 1;  //katlayıcımızı 1 ile ayarlıyoruz
             // Mana is applied at the moment the hit lands, not when the skill is selected. A
-            // negative value is a cost, and the clamp hard-codes 100 to match manaMax.
+            // negative value is a cost, and the clamp keeps mana within 0..manaMax.
             int manaAc = PlayerPrefs.GetInt("yetenek" + secilenSaldiriIndex.ToString() + "Mana");  //seçtiğimiz yeteneğin index'ine göre yeteneğin mana bilgisini elde ettik.
             mana += manaAc;  //biz manayı yeteneğin mana bilgisiyle beraber arttırıyoruz.
             if (mana < 0)
             {
                 mana = 0;
             }
-            else if (mana > 100)
+            else if (mana > manaMax)
             {
-                mana = 100;
+                mana = manaMax;
             }
             if (saldiri > defansDusman)
             {
@@ -736,12 +736,12 @@ public class savasScript : MonoBehaviour
             //sırasıyla açılmasını istediğimiz objeleri açıyoruz...
             dusmanOzellikKisim.SetActive(true);  //düşman özellik kısmını aç
             dusmanResim.sprite = hedefUstObje.GetComponent<dusmanScript>().resimler[index];
-            int saldiri = hedefUstObje.GetComponent<dusmanScript>().uretilenObjeler[index].GetComponent<savasScript>().saldiri;  //objemizin saldiri atamasını yaptık
-            int defans = hedefUstObje.GetComponent<dusmanScript>().uretilenObjeler[index].GetComponent<savasScript>().defans;  //objemizin defans atamasını yaptık
-            float can = hedefUstObje.GetComponent<dusmanScript>().uretilenObjeler[index].GetComponent<savasScript>().can;  //objemizin can atamasını yaptık
+            int dusmanSaldiri = hedefUstObje.GetComponent<dusmanScript>().uretilenObjeler[index].GetComponent<savasScript>().saldiri;  //objemizin saldiri atamasını yaptık
+            int dusmanDefans = hedefUstObje.GetComponent<dusmanScript>().uretilenObjeler[index].GetComponent<savasScript>().defans;  //objemizin defans atamasını yaptık
+            float dusmanCan = hedefUstObje.GetComponent<dusmanScript>().uretilenObjeler[index].GetComponent<savasScript>().can;  //objemizin can atamasını yaptık
             // Sprite indexes 2, 0 and 1 refer to the TextMeshPro sprite asset on this text, for
             // attack, defence and health in that order.
-            dusmanOzelliktmp.text = "<sprite index=" + 2 + ">" + saldiri.ToString() + "\n<sprite index=" + 0 + ">" + defans.ToString() + "\n<sprite index=" + 1 + ">" + can.ToString();  //sıra bazlı olarak objelerin  özelliklerini göstermek için atama.
+            dusmanOzelliktmp.text = "<sprite index=2>" + dusmanSaldiri.ToString() + "\n<sprite index=0>" + dusmanDefans.ToString() + "\n<sprite index=1>" + dusmanCan.ToString();  //sıra bazlı olarak objelerin  özelliklerini göstermek için atama.
         }
     }
 
@@ -752,20 +752,19 @@ public class savasScript : MonoBehaviour
 
     public void yetenekUzerineGelince(int index)  //üzerine gelinen yeteneğin çalışması için
     {
-        // The skill's percentage bonus is shown in the tooltip; manaYuzde holds the SaldiriYuzde
-        // value, not a mana amount.
+        // The skill's percentage bonus is shown in the tooltip.
         int manaDurum = PlayerPrefs.GetInt("yetenek" + (index + 1).ToString() + "Mana");  //PlayerPrefse yeteneğin getirilmesi ve mana cinsine atanması
-        int manaYuzde = PlayerPrefs.GetInt("yetenek" + (index + 1).ToString() + "SaldiriYuzde");  //PlayerPrefs yeteneğin getirilmesi ve saldiriYuzde cinsine atanmasını getiriyoruz.
+        int saldiriYuzde = PlayerPrefs.GetInt("yetenek" + (index + 1).ToString() + "SaldiriYuzde");  //PlayerPrefs yeteneğin getirilmesi ve saldiriYuzde cinsine atanmasını getiriyoruz.
         if (manaDurum >= 0)  //eğer manaDurum 0 veya 0' dan büyükse
         {
             yetenekler[index].transform.GetChild(0).GetComponent<TextMeshProUGUI>().
-                text = "Saldırı <color=green>+%" + manaYuzde.ToString() + " </color>hasar verir." +
+                text = "Saldırı <color=green>+%" + saldiriYuzde.ToString() + " </color>hasar verir." +
                 "<color=green>" + manaDurum.ToString() + "</color> mana kazandırır.";  //mana kazandırma bilgisini görüntüle
         }
         else  //değilse
         {
             yetenekler[index].transform.GetChild(0).GetComponent<TextMeshProUGUI>().
-                text = "Saldırı <color=green>+%" + manaYuzde.ToString() + " </color>hasar verir." +
+                text = "Saldırı <color=green>+%" + saldiriYuzde.ToString() + " </color>hasar verir." +
                 "<color=red>" + manaDurum.ToString() + "</color> mana kaybettirir.";  //mana kaybettirme bilgisini görüntüle
         }
 

@@ -159,9 +159,9 @@ public class yetenekScript : MonoBehaviour
             bilgitmp.text = "Saldırı <color=green>+%" + yuzde + " </color>hasar verir." +
                 "<color=red>" + mana + "</color> mana kaybettirir.";
         manaPuani = mana;
-        int a = player.GetComponent<hareket>().saldiri;
-        // Integer division truncates, so a=30 and yuzde=85 give 30 + 2550/100 = 30 + 25 = 55.
-        saldiriPuani = a + ((a * yuzde) / 100);
+        int saldiri = player.GetComponent<hareket>().saldiri;
+        // Integer division truncates, so saldiri=30 and yuzde=85 give 30 + 2550/100 = 30 + 25 = 55.
+        saldiriPuani = saldiri + ((saldiri * yuzde) / 100);
         ozelliktmp.text = "saldırı <color=red>" + saldiriPuani + "</color> Mana <color=blue>" + manaPuani + "</color>";
         seviyetmp.text = "Seviye " + yetenekSeviye + "/" + yetenekMaxSeviye;
         // This runs every frame through Update, so the saved bonus always matches the current
